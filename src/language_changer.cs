@@ -1,0 +1,5 @@
+using UnityEngine;
+public class language_changer : MonoBehaviour
+{
+    public static int language_number;
+}
