@@ -110,6 +110,7 @@ public static class MainMenuScene
     static GameObject Store(string name)
     {
         var store = Panel(name, "store");
+        store.AddComponent<store_panel>();
         foreach (var (item, price) in new[] { ("medic_pack", 100), ("air_strike", 150) })
         {
             var o = New(item, store);
@@ -126,6 +127,7 @@ public static class MainMenuScene
         var camera = New("Main Camera", tag: "MainCamera");
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioSource>();
+        camera.AddComponent<click_sound>();
         New("ads_obj", tag: "ads_obj").AddComponent<Fb_custom_banner>();
         New("Share").AddComponent<Share>();
         var menu = New("main_menu").AddComponent<main_menu_1>();

@@ -36,7 +36,7 @@ public class main_menu_1 : MonoBehaviour
     public GameObject native_banner;
     void Awake()
     {
-       
+        set_player_prefs();
     }
     void Start()
     {
@@ -325,6 +325,7 @@ public class main_menu_1 : MonoBehaviour
     {
         if (ads_obj != null)
         {
+            ads_obj.SendMessage("show_interstitial");
         }
     }
 
@@ -409,6 +410,7 @@ public class main_menu_1 : MonoBehaviour
     }
     public void fb_link()
     {
+        Application.OpenURL(links.fb_link);
     }
 
     public void remove_ads()
@@ -467,6 +469,7 @@ public class main_menu_1 : MonoBehaviour
     {
         if (ads_obj != null && read_date.dev_release)
         {
+            ads_obj.SendMessage("show_developer_ad");
         }
     }
 }

@@ -8,6 +8,8 @@ public class Fb_custom_banner : MonoBehaviour
 
     public void show_fb_custom_banner() => Debug.Log("ads: show custom banner");
     public void dispose_custom_banner() => Debug.Log("ads: dispose custom banner");
+    public void show_interstitial() => Debug.Log("ads: show interstitial");
+    public void show_developer_ad() => Debug.Log("ads: show developer ad");
     public void get_callback_gameobject(GameObject callback) => Debug.Log("billing: result goes to " + callback.name);
     public void buy_remove_ads() => unpaid("remove_ads");
     public void buy_cash_pack_1() => unpaid("cash_pack_1");

@@ -38,6 +38,7 @@ public class JobTests
 
     static bool Active(string name) => MainMenuScene.Find(name).activeInHierarchy;
     static Text Label(string name) => MainMenuScene.Find(name).GetComponent<Text>();
+    static string Shown(string name) => MainMenuScene.Find(name).GetComponent<Image>().sprite.name;
 
     static int[] OpenLevels(int levels_unlocked, int mission)
     {
@@ -57,6 +58,9 @@ public class JobTests
         Assert.False(Active("main_menu_panel") || Active("adv_panel"));
         Assert.Equal(1, PlayerPrefs.GetInt("first_time"));
         Assert.Equal(1, PlayerPrefs.GetInt("levels_unlocked"));
+        Assert.Equal(5, PlayerPrefs.GetInt("total_coins"));
+        Assert.Equal(2, PlayerPrefs.GetInt("air_strike_count"));
+        Assert.Equal(2, PlayerPrefs.GetInt("medic_pack_count"));
 
         LaterStart();
         Assert.True(Active("main_menu_panel") && Active("adv_panel"));
@@ -167,6 +171,27 @@ public class JobTests
     }
 
     [Fact]
+    public void Settings_MusicAndSoundFlipStoredStateAndSprites_ClickSilentWhileMuted()
+    {
+        Assert.Contains("AudioSource.Play on Main Camera", FirstStart("main_menu setting_btn_pressed"));
+        Assert.True(Active("setting_menu_panel"));
+
+        Play("main_menu music_clicked music_button", "main_menu sound_clicked sound_button");
+        Assert.Equal("yes", PlayerPrefs.GetString("Music"));
+        Assert.Equal("yes", PlayerPrefs.GetString("Audio"));
+        Assert.True(GameManager1.isMusicMute && GameManager1.isSoundMute);
+        Assert.Equal("music_off", Shown("music_button"));
+        Assert.Equal("sound_off", Shown("sound_button"));
+        Assert.DoesNotContain("AudioSource.Play", Play("main_menu back_of_setting_pressed"));
+
+        Play("main_menu setting_btn_pressed", "main_menu sound_clicked sound_button");
+        Assert.Equal("no", PlayerPrefs.GetString("Audio"));
+        Assert.False(GameManager1.isSoundMute);
+        Assert.Equal("sound_on", Shown("sound_button"));
+        Assert.Contains("AudioSource.Play", Play("main_menu back_of_setting_pressed"));
+    }
+
+    [Fact]
     public void Sensitivity_StoresTwiceTheSliderClamped()
     {
         FirstStart("main_menu setting_btn_pressed");
@@ -195,6 +220,41 @@ public class JobTests
         Assert.True(Active("share_panel"));
         Assert.Contains("share: " + links.rate_us_link, output);
         Assert.True(quit);
+    }
+
+    [Fact]
+    public void Links_OpenTheirAddresses()
+    {
+        var output = FirstStart("main_menu rate_us_btn_pressed", "main_menu more_game_pressed", "main_menu open_more_games1",
+            "main_menu Top_New_Games_Btn_Pressed", "main_menu privacy_btn", "main_menu fb_link");
+        var opened = new[] { links.rate_us_link, links.more_games_link, links.more_games_link1, links.more_games_link1,
+            links.privacy_link, links.fb_link };
+        Assert.Equal(opened.Select(l => "OpenURL " + l), output.Split('\n').Where(l => l.StartsWith("OpenURL")));
+    }
+
+    [Fact]
+    public void Stores_OpenOverAPanel_AndAreHandedIt()
+    {
+        var output = FirstStart("main_menu language_selection_panel 0", "main_menu open_store_panel");
+        Assert.True(Active("mstore"));
+        Assert.False(Active("adv_panel"));
+        Assert.Same(MainMenuScene.Find("main_menu_panel"), MainMenuScene.Find("mstore").GetComponent<store_panel>().prev_panel);
+        Assert.DoesNotContain("has no receiver", output);
+
+        LaterStart("main_menu play_btn_presssed", "main_menu open_store_panel_play");
+        Assert.True(Active("header_store"));
+        Assert.Same(MainMenuScene.Find("mission_selection_panel"), MainMenuScene.Find("header_store").GetComponent<store_panel>().prev_panel);
+    }
+
+    [Fact]
+    public void BannerAndInterstitials_ReachTheAdObject()
+    {
+        FirstStart();
+        var output = Play("main_menu Show_Banner", "main_menu Hide_Banner", "main_menu show_ads", "main_menu show_developer_ad");
+        Assert.Contains("ads: show custom banner", output);
+        Assert.Contains("ads: dispose custom banner", output);
+        Assert.Contains("ads: show interstitial", output);
+        Assert.Contains("ads: show developer ad", output);
     }
 
     [Fact]
