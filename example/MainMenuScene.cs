@@ -143,6 +143,7 @@ public static class MainMenuScene
             var button = New(name + "_button", menu.setting_menu_panel);
             button.AddComponent<Image>();
             var sprites = button.AddComponent<sprite_switch>();
+            sprites.is_sound_button = name == "sound";
             sprites.image_1 = new Sprite { name = name + "_on" };
             sprites.image_2 = new Sprite { name = name + "_off" };
         }

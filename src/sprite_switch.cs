@@ -5,10 +5,15 @@ public class sprite_switch : MonoBehaviour
 
     public Sprite image_1;
     public Sprite image_2;
+    /// <summary>
+    /// Set on the sound button, so Start shows the Audio setting there and the Music setting on the
+    /// music button.
+    /// </summary>
+    public bool is_sound_button;
     Image image_com;
     SpriteRenderer spriteRenderer;
     /// <summary>
-    /// Both checks write the same Image, so the Audio setting decides the sprite at start.
+    /// The Music check sets the sprite, and on the sound button the Audio check replaces it.
     /// </summary>
     void Start()
     {
@@ -22,14 +27,17 @@ public class sprite_switch : MonoBehaviour
         {
             image_com.sprite = image_1;
         }
-        if (PlayerPrefs.GetString("Audio") == "yes")
+        if (is_sound_button)
         {
-            image_com.sprite = image_2;
-        }
-        else
-        {
-            image_com.sprite = image_1;
+            if (PlayerPrefs.GetString("Audio") == "yes")
+            {
+                image_com.sprite = image_2;
+            }
+            else
+            {
+                image_com.sprite = image_1;
 
+            }
         }
 
 

@@ -189,6 +189,11 @@ public class JobTests
         Assert.False(GameManager1.isSoundMute);
         Assert.Equal("sound_on", Shown("sound_button"));
         Assert.Contains("AudioSource.Play", Play("main_menu back_of_setting_pressed"));
+
+        // A later start shows each button its own stored setting: music muted, sound not.
+        LaterStart("main_menu setting_btn_pressed", "wait 1");
+        Assert.Equal("music_off", Shown("music_button"));
+        Assert.Equal("sound_on", Shown("sound_button"));
     }
 
     [Fact]
