@@ -245,9 +245,9 @@ public class main_menu_1 : MonoBehaviour
             show_ads();
         }
         level_no = level_no_pressed;
-        // Levels are numbered globally by adding 30 per mission, so level 5 of mission 1 becomes
-        // 35; this matches mission_sel_locking.levels_in_mission.
-        level_no = level_no + (mission_no * 30);
+        // Levels are numbered globally by adding levels_in_mission per mission, so level 5 of
+        // mission 1 becomes 35.
+        level_no = level_no + (mission_no * mission_sel_locking.levels_in_mission);
         GameManager.level_no = level_no;
         level_selection_panel.SetActive(false);
         Weapon_Selection.SetActive(true);
