@@ -17,7 +17,7 @@ public class level_selection_locking : MonoBehaviour
         levels_unlocked=PlayerPrefs.GetInt("levels_unlocked");
        
         	mission_selected=main_menu_1.mission_no;
-	        int temp_level_unlocked;
+	        int mission_levels_unlocked;
 
 
 
@@ -27,16 +27,16 @@ public class level_selection_locking : MonoBehaviour
 	        {
 	            // A count that is an exact multiple lands here with remainder 0, so 60 in mission
 	            // 2 shows every level locked.
-	            temp_level_unlocked=levels_unlocked%mission_sel_locking.levels_in_mission;
+	            mission_levels_unlocked=levels_unlocked%mission_sel_locking.levels_in_mission;
 	        }
 	        else if(levels_unlocked/mission_sel_locking.levels_in_mission<mission_selected)
 	        {
 	            // Missions beyond the reached one keep all levels locked.
-	            temp_level_unlocked=0;
+	            mission_levels_unlocked=0;
 
 	        }
 	        else
-	            temp_level_unlocked=levels_unlocked;
+	            mission_levels_unlocked=levels_unlocked;
 
 
 	        // Index 0 of both arrays is never touched, so each array needs levels_in_mission + 1
@@ -44,12 +44,12 @@ public class level_selection_locking : MonoBehaviour
 	        for(int i=1;i<=mission_sel_locking.levels_in_mission;i++)
 	        {
 	            // The unlocked and locked objects for one level are always set as opposites.
-	            if(i<=temp_level_unlocked)
+	            if(i<=mission_levels_unlocked)
 	                unlocked_levels[i].SetActive(true);
 	            else
 	                unlocked_levels[i].SetActive(false);              
 
-	            if(i>temp_level_unlocked)
+	            if(i>mission_levels_unlocked)
 	                locked_levels[i].SetActive(true);
 	            else
 	                locked_levels[i].SetActive(false);              

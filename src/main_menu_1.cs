@@ -219,9 +219,9 @@ public class main_menu_1 : MonoBehaviour
 
     // Mission selection acivity 
 
-    public void mission_btn_pressed(int mission_no1)
+    public void mission_btn_pressed(int mission_no_pressed)
     {
-        mission_no = mission_no1;
+        mission_no = mission_no_pressed;
         mission_selection_panel.SetActive(false);
         level_selection_panel.SetActive(true);
         show_ads();

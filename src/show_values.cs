@@ -10,7 +10,7 @@ public class show_values : MonoBehaviour
     public value_type type;
 
     public Text text;
-    int total_str;
+    int total_stars;
     public enum value_type
     {
         coins,
@@ -70,8 +70,8 @@ public class show_values : MonoBehaviour
         }
         else if (type == value_type.stars)
         {
-            // total_str is never assigned, so stars always show 0.
-            text.text = total_str.ToString();
+            // total_stars is never assigned, so stars always show 0.
+            text.text = total_stars.ToString();
 
         }    
         else
