@@ -76,8 +76,7 @@ public class loading_text : MonoBehaviour
             // The bar is filled from the raw progress, which tops out at 0.9, while the label uses
             // the rescaled value.
             loading_bar.fillAmount=ao.progress;
-            float progress_float=progress*100f;
-            int percentage=(int)progress_float;
+            int percentage=(int)(progress*100f);
                 // Exact float equality; 0.9 is where progress stops while activation is held.
                 if(ao.progress == 0.9f)
                 {

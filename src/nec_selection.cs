@@ -149,15 +149,12 @@ public class nec_selection : MonoBehaviour
         }
         for (int i = 0; i < pack_price_text_fields.Length; i++)
         {
-            pack_price_text_fields[i].text = buy_prices[i].ToString();
+            pack_price_text_fields[i].text = buy_prices[i];
         }
 
         if (ads_obj == null)
         {
             ads_obj = GameObject.FindGameObjectWithTag("ads_obj");
-        }
-        if (ads_obj != null)
-        {
         }
     }
 
