@@ -1,5 +1,5 @@
-// One short test a job of shared/JOBS.md, through the example's scene and input lines, then the
-// branches the locks rest on.
+// One short test for each thing the main menu does, through the example's scene and input lines,
+// then the branches the locks rest on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class MainMenuTests
 {
     static string FirstStart(params string[] lines)
     {
